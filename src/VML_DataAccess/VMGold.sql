@@ -1,0 +1,30 @@
+-- The VMGold data-entry masters.
+CREATE TABLE IF NOT EXISTS AgencyMaster (
+    AgencyID TEXT NOT NULL PRIMARY KEY,
+    AgencyName TEXT NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS CommissionBillMaster (
+    CommBillID INTEGER PRIMARY KEY,
+    AgencyID TEXT NOT NULL,
+    BillDate DATE NOT NULL,
+    Amount NUMERIC NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS NAVEntryMaster (
+    NAVEntryID INTEGER PRIMARY KEY,
+    FundID TEXT NOT NULL,
+    NAVDate DATE NOT NULL,
+    NAV NUMERIC NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS RiderMaster (
+    RiderID TEXT NOT NULL PRIMARY KEY,
+    RiderName TEXT NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS ULIPFundMaster (
+    FundID TEXT NOT NULL PRIMARY KEY,
+    FundName TEXT NOT NULL,
+    LaunchDate DATE NOT NULL
+);
