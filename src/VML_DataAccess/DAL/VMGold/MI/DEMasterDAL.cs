@@ -94,7 +94,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.MI
             string[] columnNames = new string[columns.Count];
             string[] parameterNames = new string[columns.Count];
             string[] assignments = new string[columns.Count];
-            object[] values = new object[columns.Count + 1];
+            object[] values = new object[columns.Count];
             for (int i = 0; i < columns.Count; i++)
             {
                 columnNames[i] = (string)columns[i]["name"];
@@ -103,7 +103,6 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.MI
                 values[i] = masterRow[columnNames[i]];
             }
 
-            values[columns.Count] = masterRow[keyColumn];
             string commandText;
             if (masterRow.RowState == DataRowState.Detached)
             {
@@ -111,7 +110,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.MI
             }
             else
             {
-                commandText = "UPDATE " + tableName + " SET " + string.Join(", ", assignments) + " WHERE " + keyColumn + " = @p" + columns.Count;
+                commandText = "UPDATE " + tableName + " SET " + string.Join(", ", assignments) + " WHERE " + keyColumn + " = " + parameterNames[Array.IndexOf(columnNames, keyColumn)];
             }
 
             return dataLibrary.ExecuteNonQuery(commandText, values) == 1;
