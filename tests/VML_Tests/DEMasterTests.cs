@@ -81,6 +81,28 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MI.Tests
             Assert.Equal(second[sortIndex], ((DataTable)masterBL.GetMasterKeyData(sortColumn)).Rows.Cast<DataRow>().Single()[sortColumn]);
         }
 
+        [Fact]
+        public void EditedKeyIsSavedOverTheRecordItWasOpenedWith()
+        {
+            AgencyBL agencyBL = new AgencyBL(dataLib);
+            foreach (string[] values in new[] { new[] { "AG1", "Alpha Agency" }, new[] { "AG2", "Beta Agency" } })
+            {
+                DataRow newRow = agencyBL.GetMasterRow();
+                newRow.ItemArray = values;
+                agencyBL.SaveMaster(newRow);
+            }
+
+            DataRow agencyRow = agencyBL.GetMasterRow("AG1");
+            agencyRow["AgencyID"] = "AG2";
+            Assert.Throws<Exception.Exception>(() => agencyBL.SaveMaster(agencyRow));
+            agencyRow["AgencyID"] = "AG3";
+            Assert.True(agencyBL.SaveMaster(agencyRow));
+            agencyRow["AgencyName"] = "Gamma Agency";
+            Assert.True(agencyBL.SaveMaster(agencyRow));
+
+            Assert.Equal(new[] { "AG2 Beta Agency", "AG3 Gamma Agency" }, agencyBL.GetMasterKeyData("AgencyID").AsEnumerable().Select(row => row[0] + " " + row[1]));
+        }
+
         [Theory]
         [InlineData(null)]
         [InlineData("  ")]

@@ -84,7 +84,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.MI
         }
 
         /// <summary>
-        /// Inserts a detached (new) row, else updates the record by its key.
+        /// Inserts a detached (new) row, else updates the record by the key it was read with.
         /// </summary>
         /// <param name="masterRow">masterRow</param>
         /// <returns>true when one row was written</returns>
@@ -110,10 +110,18 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold.MI
             }
             else
             {
-                commandText = "UPDATE " + tableName + " SET " + string.Join(", ", assignments) + " WHERE " + keyColumn + " = " + parameterNames[Array.IndexOf(columnNames, keyColumn)];
+                commandText = "UPDATE " + tableName + " SET " + string.Join(", ", assignments) + " WHERE " + keyColumn + " = @p" + columns.Count;
+                Array.Resize(ref values, columns.Count + 1);
+                values[columns.Count] = masterRow[keyColumn, masterRow.HasVersion(DataRowVersion.Original) ? DataRowVersion.Original : DataRowVersion.Current];
             }
 
-            return dataLibrary.ExecuteNonQuery(commandText, values) == 1;
+            bool saved = dataLibrary.ExecuteNonQuery(commandText, values) == 1;
+            if (saved && masterRow.RowState != DataRowState.Detached)
+            {
+                masterRow.AcceptChanges();
+            }
+
+            return saved;
         }
 
         /// <summary>
